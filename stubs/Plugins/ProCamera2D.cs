@@ -13,14 +13,9 @@ namespace Com.LuisPedroFonseca.ProCamera2D
 
     public class ProCamera2DShake : MonoBehaviour
     {
-        public float lastDuration { get; private set; }
         public Vector2 lastStrength { get; private set; }
 
-        public void Shake(float duration, Vector2 strength, int vibrato, float randomness, float initialAngle)
-        {
-            lastDuration = duration;
-            lastStrength = strength;
-        }
+        public void Shake(float duration, Vector2 strength, int vibrato, float randomness, float initialAngle) { lastStrength = strength; }
     }
 
     public class ProCamera2DRails : MonoBehaviour

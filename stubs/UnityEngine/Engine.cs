@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         //scene names by build index, each with the code that creates its objects
         public static readonly List<(string name, Action build)> BuildList = new List<(string, Action)>();
-        public const float FrameTime = 1f / 60;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> destroys = new List<Object>();
@@ -25,6 +24,7 @@ namespace UnityEngine
         internal static readonly Scene kept = new Scene("DontDestroyOnLoad", -1);
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        const float FrameTime = 1f / 60;
         static int frame;
         static float fixedTime;
 
@@ -84,7 +84,7 @@ namespace UnityEngine
             float dt = Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += dt;
             foreach (var b in Behaviours())
-                if (b.isActiveAndEnabled && !b.started && !b.destroyed)
+                if (b.isActiveAndEnabled && !b.started)
                 {
                     b.started = true;
                     Send(b, "Start");

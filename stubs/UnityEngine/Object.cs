@@ -77,7 +77,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
-            if (Engine.building != scene && activeInHierarchy && c is Behaviour b)
+            if (c is Behaviour b && Engine.building != scene && activeInHierarchy)
                 b.Activate();
             return c;
         }
@@ -205,6 +205,8 @@ namespace UnityEngine
         }
 
         public void Rotate(Vector3 eulers) { eulerAngles += eulers; }
+
+        public Transform GetChild(int index) { return children[index]; }
     }
 
     public class Coroutine

@@ -21,7 +21,7 @@ namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        public static string gameId { get; private set; }
+        static string gameId;
         public static int shown { get; private set; }
 
         internal static void Reset()
