@@ -17,7 +17,7 @@ public static class Program
         Console.WriteLine($"1. Start menu: scene {Loaded()}, label \"{GameObject.Find("Version").GetComponent<Text>().text}\", "
             + $"sound icon {(GameObject.Find("on") ? "on" : "off")}, music playing: {AudioManager.instance.music[0].source.isPlaying}");
 
-        Buttons("StartScene").startGame();
+        Scenes.Buttons("StartScene").startGame();
         Engine.Run(1.5f);
         var player = GameObject.Find("player");
         Engine.Run(1.6f);
@@ -46,24 +46,18 @@ public static class Program
             + $"world name \"{GameObject.Find("WorldName").GetComponent<Text>().text}\"");
 
         Engine.Run(2);
-        Buttons("Level2").pause();
+        Scenes.Buttons("Level2").pause();
         Engine.Frame(2);
         Console.WriteLine($"5. Pause: scenes {Loaded()}, time scale {Time.timeScale}");
-        Buttons("Pause").pause();
+        Scenes.Buttons("Pause").pause();
         Engine.Frame();
         Console.WriteLine($"   Resume: scenes {Loaded()}, time scale {Time.timeScale}");
 
-        Buttons("Level2").loadStart();
+        Scenes.Buttons("Level2").loadStart();
         Engine.Run(1.5f);
         Engine.Frame();
         var managers = UnityEngine.Object.FindObjectsOfType<Manager>();
         Console.WriteLine($"6. Back to the menu: scene {Loaded()}, GameManagers {managers.Length}, the same one {managers[0] == manager}");
-    }
-
-    //the MenueScript a button of that scene calls
-    static MenueScript Buttons(string scene)
-    {
-        return UnityEngine.Object.FindObjectsOfType<MenueScript>().First(m => m.gameObject.scene.name == scene);
     }
 
     static string Loaded()

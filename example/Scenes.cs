@@ -1,14 +1,13 @@
 // The engine's part that Unity's scene files hold: the build list, each scene with the objects its
 // scripts look up, by name and with their components. Art is placeholder: clips with a length only.
 using System;
+using System.Linq;
 using Com.LuisPedroFonseca.ProCamera2D;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static class Scenes
 {
-    public const float KillerX = -6, GoalX = 12;
-
     public static void Register()
     {
         Engine.BuildList.Add(("StartScene", StartScene));
@@ -56,7 +55,7 @@ public static class Scenes
         Make("Cube", null, typeof(Rigidbody), typeof(rotateCube));
     }
 
-    static void Level()
+    public static void Level()
     {
         Make("player", null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(TrailRenderer),
             typeof(PlayerMovement), typeof(DeadHandler), typeof(PlayerSceneStart), typeof(AudioSource), typeof(PlayerAudio));
@@ -66,15 +65,21 @@ public static class Scenes
         Make("GameCamera", null, typeof(ProCamera2D), typeof(ProCamera2DShake), typeof(CenterCameraOnPlayer));
         Make("rail", null, typeof(ProCamera2DRails));
         var goal = Make("finishTrigger", null, typeof(BoxCollider2D), typeof(GoalTrigger), typeof(AdManager));
-        goal.transform.position = new Vector3(GoalX, 0);
+        goal.transform.position = new Vector3(12, 0);
         goal.GetComponent<AdManager>().androidId = "1234567";
         Make("SuccessText", null, typeof(Text));
-        Make("Killer", null, typeof(BoxCollider2D), typeof(Killer)).transform.position = new Vector3(KillerX, 0);
+        Make("Killer", null, typeof(BoxCollider2D), typeof(Killer)).transform.position = new Vector3(-6, 0);
         Make("WorldName", Canvas(), typeof(Text), typeof(WorldName));
     }
 
     static void Menu()
     {
         Canvas();
+    }
+
+    //the MenueScript that a button of that scene calls
+    public static MenueScript Buttons(string scene)
+    {
+        return UnityEngine.Object.FindObjectsOfType<MenueScript>().First(m => m.gameObject.scene.name == scene);
     }
 }
