@@ -4,6 +4,7 @@ using System.IO;
 using MoreMountains.NiceVibrations;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 //the engine is one per process: tests run one after another
@@ -51,6 +52,29 @@ public abstract class GameTest
     protected static void Touch(params float[] xs)
     {
         Engine.SetTouches(TouchPhase.Began, Array.ConvertAll(xs, x => new Vector2(x, 500)));
+    }
+
+    //a rope's anchor with its joint and, as child, the rope
+    protected static void Swing()
+    {
+        var swing = Make("swing", typeof(BoxCollider2D), typeof(DistanceJoint2D), typeof(JointPoint));
+        swing.transform.position = new Vector3(0, 6);
+        Scenes.Make("rope", swing, typeof(LineRenderer), typeof(LineRendererHandler)).transform.position = new Vector3(0, 6);
+    }
+
+    //the player in the zone, two touches for a frame
+    protected static void Attach(GameObject player)
+    {
+        Engine.Contact("OnTriggerStay2D", Find("swing"), player);
+        Touch(100, 900);
+        Engine.Frame();
+        Engine.SetTouches(TouchPhase.Ended);
+    }
+
+    //a Timer of 3 s
+    protected static void Timer()
+    {
+        Make("timer", typeof(Text), typeof(Timer)).GetComponent<Timer>().time = 3;
     }
 
     //what the call printed, on either stream

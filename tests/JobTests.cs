@@ -223,23 +223,6 @@ public class JobTests : GameTest
         Assert.False(rope.activeSelf);
     }
 
-    //a rope's anchor with its joint and, as child, the rope
-    internal static void Swing()
-    {
-        var swing = Make("swing", typeof(BoxCollider2D), typeof(DistanceJoint2D), typeof(JointPoint));
-        swing.transform.position = new Vector3(0, 6);
-        Scenes.Make("rope", swing, typeof(LineRenderer), typeof(LineRendererHandler)).transform.position = new Vector3(0, 6);
-    }
-
-    //the player in the zone, two touches for a frame
-    internal static void Attach(GameObject player)
-    {
-        Engine.Contact("OnTriggerStay2D", Find("swing"), player);
-        Touch(100, 900);
-        Engine.Frame();
-        Engine.SetTouches(TouchPhase.Ended);
-    }
-
     [Fact]
     public void TimerCountsDownKillsAndStartsAgain()
     {
@@ -253,11 +236,6 @@ public class JobTests : GameTest
         Engine.Run(2.5f);
         Assert.False(player.GetComponent<DeadHandler>().dead);
         Assert.Equal("2s", text.text);
-    }
-
-    internal static void Timer()
-    {
-        Make("timer", typeof(Text), typeof(Timer)).GetComponent<Timer>().time = 3;
     }
 
     [Fact]

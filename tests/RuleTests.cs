@@ -145,7 +145,7 @@ public class RuleTests : GameTest
     [Fact]
     public void TimerStartsAgainFromFullAfterADeath()
     {
-        var player = Play(AddLevel(JobTests.Timer));
+        var player = Play(AddLevel(Timer));
         var text = Find("timer").GetComponent<Text>();
         Engine.Run(2);
         Assert.Equal("1s", text.text);
@@ -173,18 +173,18 @@ public class RuleTests : GameTest
     [Fact]
     public void RopeLetsGoOnCollisionLeavingOrDeath()
     {
-        var player = Play(AddLevel(JobTests.Swing));
+        var player = Play(AddLevel(Swing));
         var joint = Find("swing").GetComponent<DistanceJoint2D>();
-        JobTests.Attach(player);
+        Attach(player);
         Engine.Contact("OnCollisionEnter2D", player, Make("wall", typeof(BoxCollider2D)), new Vector2(1, 0));
         Assert.False(joint.enabled);
         Engine.Run(0.4f);
-        JobTests.Attach(player);
+        Attach(player);
         Assert.True(joint.enabled);
         Engine.Contact("OnTriggerExit2D", Find("swing"), player);
         Assert.False(joint.enabled);
         Engine.Run(0.4f);
-        JobTests.Attach(player);
+        Attach(player);
         Engine.Contact("OnTriggerEnter2D", Find("Killer"), player);
         Assert.False(joint.enabled || Find("swing").transform.GetChild(0).gameObject.activeSelf);
         Assert.Equal(1, player.GetComponent<Rigidbody2D>().mass);

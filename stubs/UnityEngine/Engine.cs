@@ -93,7 +93,7 @@ namespace UnityEngine
             {
                 fixedTime += Time.deltaTime = Time.fixedDeltaTime;
                 Call("FixedUpdate");
-                foreach (var c in Live().SelectMany(g => g.components).ToList()) c.Simulate(Time.fixedDeltaTime);
+                foreach (var c in Components()) c.Simulate(Time.fixedDeltaTime);
             }
             Time.deltaTime = dt;
             Call("Update");
@@ -173,7 +173,10 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Live() { return objects.Where(g => g && g.activeInHierarchy).ToList(); }
 
-        static List<Behaviour> Behaviours() { return Live().SelectMany(g => g.components).OfType<Behaviour>().ToList(); }
+        //the components of the active objects
+        internal static List<Component> Components() { return Live().SelectMany(g => g.components).ToList(); }
+
+        static List<Behaviour> Behaviours() { return Components().OfType<Behaviour>().ToList(); }
 
         //calls a message on a MonoBehaviour, private or public, with or without its argument
         internal static void Send(Component c, string message, object arg = null)

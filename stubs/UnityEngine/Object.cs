@@ -31,7 +31,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Engine.Live().SelectMany(g => g.components).OfType<T>().ToArray();
+            return Engine.Components().OfType<T>().ToArray();
         }
     }
 
