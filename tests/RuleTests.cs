@@ -176,9 +176,11 @@ public class RuleTests : GameTest
         var player = Play(AddLevel(Swing));
         var joint = Find("swing").GetComponent<DistanceJoint2D>();
         Attach(player);
+        Engine.Frame(3);
         Engine.Contact("OnCollisionEnter2D", player, Make("wall", typeof(BoxCollider2D)), new Vector2(1, 0));
         Assert.False(joint.enabled);
         Engine.Run(0.4f);
+        Assert.False(Find("swing").transform.GetChild(0).gameObject.activeSelf);
         Attach(player);
         Assert.True(joint.enabled);
         Engine.Contact("OnTriggerExit2D", Find("swing"), player);

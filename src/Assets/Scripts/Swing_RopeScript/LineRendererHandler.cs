@@ -10,6 +10,8 @@ public class LineRendererHandler : MonoBehaviour
     private GameObject player;
     //refvence toVibrationManger
     private VibrationManager vibrations;
+    //running throw, stopped when the rope is retracted
+    private Coroutine throwing;
 
     /*feature: its getting thrown towards the collision postion with a speed -->static thrown object*/
     //find references
@@ -48,7 +50,7 @@ public class LineRendererHandler : MonoBehaviour
         lr.SetPosition(1, player.transform.position);
         lr.SetPosition(0, player.transform.position);
         //throws rope out
-        StartCoroutine(throwRope());
+        throwing = StartCoroutine(throwRope());
     }
 
     //coroutine to throw rope into wanted direction
@@ -83,6 +85,7 @@ public class LineRendererHandler : MonoBehaviour
     //gets invoked by swing
     public void disableRope()
     {
+        StopCoroutine(throwing);
         StartCoroutine(resetRope());
     }
 
