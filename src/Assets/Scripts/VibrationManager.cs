@@ -3,7 +3,7 @@ using MoreMountains.NiceVibrations;
 
 public class VibrationManager : MonoBehaviour
 {
-    VibrationManager instance;
+    static VibrationManager instance;
     public bool vibrate = true;
 
     // Start is called before the first frame update
