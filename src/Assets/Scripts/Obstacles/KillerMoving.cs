@@ -53,7 +53,7 @@ public class KillerMoving : MonoBehaviour
         while ((Vector2)transform.position != (Vector2)startPos)
         {
             //moves object towards start position
-            transform.position = Vector2.MoveTowards((Vector2)transform.position, (Vector2)startPos, 15 * Time.deltaTime) ;
+            transform.position = Vector2.MoveTowards(transform.position, startPos, 15 * Time.deltaTime) ;
             //wait special time to have a continiously moving
             yield return new WaitForSeconds(Time.deltaTime / 1.5f);
         }

@@ -29,8 +29,8 @@ public class JointPoint : MonoBehaviour
     private void Start()
     {
         //get Linerenderer from children of object
-        lineRenderer = base.gameObject.GetComponentInChildren<LineRenderer>().gameObject;
-        joint = base.gameObject.GetComponentInChildren<DistanceJoint2D>();
+        lineRenderer = gameObject.GetComponentInChildren<LineRenderer>().gameObject;
+        joint = gameObject.GetComponentInChildren<DistanceJoint2D>();
         //get references
         player = GameObject.Find("player");
         rb = player.GetComponent<Rigidbody2D>();

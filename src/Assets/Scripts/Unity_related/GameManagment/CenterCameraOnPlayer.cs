@@ -48,7 +48,7 @@ public class CenterCameraOnPlayer : MonoBehaviour
         {
             
             yield return new WaitForSeconds(0.1f);
-            cam.HorizontalFollowSmoothness -= (float)0.01;
+            cam.HorizontalFollowSmoothness -= 0.01f;
         }
     }
 
@@ -59,7 +59,7 @@ public class CenterCameraOnPlayer : MonoBehaviour
         {
             
             yield return new WaitForSeconds(0.1f);
-            cam.VerticalFollowSmoothness -= (float)0.01;
+            cam.VerticalFollowSmoothness -= 0.01f;
         }
         
     }
