@@ -37,11 +37,11 @@ public class CenterCameraOnPlayer : MonoBehaviour
         cam.VerticalFollowSmoothness = 0.5f;
         //coroutines for vert and horizontal movement
         //if only one movement only that one will get used
-        StartCoroutine(smoothStartVert());
         StartCoroutine(smoothStartHor());
+        StartCoroutine(smoothStartVert());
     }
 
-    private IEnumerator smoothStartVert()
+    private IEnumerator smoothStartHor()
     {
         //lowers smoothness to regular value 
         while (cam.HorizontalFollowSmoothness >= hor)
@@ -52,7 +52,7 @@ public class CenterCameraOnPlayer : MonoBehaviour
         }
     }
 
-    private IEnumerator smoothStartHor()
+    private IEnumerator smoothStartVert()
     {
         //lowers smoothness to regular value 
         while (cam.VerticalFollowSmoothness >= vert)
