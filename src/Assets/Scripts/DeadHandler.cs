@@ -12,7 +12,7 @@ public class DeadHandler : MonoBehaviour {
     public bool onWayToSpanw;
     private Vector2 startPos;
     private Rigidbody2D rb;
-    private CircleCollider2D boxC;
+    private CircleCollider2D circleCollider;
     private PlayerMovement pmovement;
     private float gravity;
     private ParticleSystem p;
@@ -51,7 +51,7 @@ public class DeadHandler : MonoBehaviour {
         render = gameObject.GetComponent<SpriteRenderer>(); 
         rb = GetComponent<Rigidbody2D>();
         pmovement = GetComponent<PlayerMovement>();
-        boxC = GetComponent<CircleCollider2D>();
+        circleCollider = GetComponent<CircleCollider2D>();
         gravity = rb.gravityScale;
         buildParticleGo = GameObject.Find("playerBuildParticle");
         buildParticles = buildParticleGo.GetComponent<ParticleSystem>();
@@ -77,14 +77,14 @@ public class DeadHandler : MonoBehaviour {
 
     void inSpawnMode(bool b) {
         if(b) {
-            boxC.enabled = false;
+            circleCollider.enabled = false;
             StartCoroutine(playerKill()); 
         } else {
             particle.startSpeed = particleStartSpeed;
             particle.startLifetime = particleLifeTime;
             particle.gravityModifier = particleGravity;
             playerShadow.SetActive(true);
-            boxC.enabled = true;
+            circleCollider.enabled = true;
             rb.gravityScale = gravity;
             rb.freezeRotation = false;
             dead = false;
