@@ -95,7 +95,7 @@ public class AudioManager : MonoBehaviour
     public void Play(string name)
     {
         //Search for given name in Volume Array
-        Sound s = Array.Find(sounds, Sound => Sound.name == name);
+        Sound s = Array.Find(sounds, sound => sound.name == name);
         //error if Sound withg given name doesnt exist
         if (s == null) 
         {
